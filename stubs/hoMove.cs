@@ -1,0 +1,8 @@
+// Stand-in for a waypoint-path mover: it only records that it was stopped.
+using UnityEngine;
+
+public class hoMove : MonoBehaviour
+{
+    public bool stopped;
+    public void Stop() => stopped = true;
+}
