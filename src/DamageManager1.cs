@@ -38,8 +38,8 @@ public class DamageManager1 : MonoBehaviour {
     {
     }
     public void ApplyDamage(int damage) {
-        // Only negative hp ignores hits, so a hit at exactly 0 still applies.
-        if (hp < 0) { return; }
+        // Once hp reaches zero, further hits are ignored, so Dead() runs only once.
+        if (hp <= 0) { return; }
 
  
 

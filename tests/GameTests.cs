@@ -177,10 +177,14 @@ public class GameTests
         car.SendMessage("ApplyDamage", 100);
         wall.SendMessage("ApplyDamage", 100);
         enemy.gameObject.SendMessage("ApplyDamage", 100);
+        // Hits after death at exactly 0 hp are ignored.
+        car.SendMessage("ApplyDamage", 10);
+        enemy.gameObject.SendMessage("ApplyDamage", 10);
         Assert.Equal("(0.00, 0.00, 0.00) (1.00, 0.00, 0.00) (0.00, 0.00, 0.00) (0.00, 0.00, 1.00)",
             string.Join(" ", GameObject.FindGameObjectsWithTag("Effect").Skip(1).Select(At)));
         Engine.Step(2);
-        Assert.Equal((false, true, true, true, 1), (car.activeSelf, car != null, wall == null, failed.activeSelf, completions));
+        Assert.Equal((false, true, true, true, 1, 2), (car.activeSelf, car != null, wall == null, failed.activeSelf, completions,
+            GameObject.FindGameObjectsWithTag("Ragdoll").Length));
     }
 
     [Fact]
