@@ -1,4 +1,4 @@
-// Stand-in for a bike pack's controller: a plain component to be found.
+// Stand-in for a bike pack's controller: riding needs physics, so a plain component.
 using UnityEngine;
 
 public class BikeControl : MonoBehaviour { }

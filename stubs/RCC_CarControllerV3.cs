@@ -1,4 +1,4 @@
-// Stand-ins for a car-controller pack's car and mobile buttons: plain components to be found.
+// Stand-ins for a car-controller pack's car and buttons: driving needs physics, so plain components.
 using UnityEngine;
 
 public class RCC_CarControllerV3 : MonoBehaviour { }

@@ -1,4 +1,4 @@
-// Stand-in for a waypoint-path mover: it only records that it was stopped.
+// Stand-in for a waypoint-path mover: paths need the engine, so it records that it was stopped.
 using UnityEngine;
 
 public class hoMove : MonoBehaviour
