@@ -172,8 +172,11 @@ public struct Vector3
     public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
     public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
-    public static Vector3 MoveTowards(Vector3 a, Vector3 b, float maxDelta) =>
-        Distance(a, b) <= maxDelta ? b : a + (b - a) * (maxDelta / Distance(a, b));
+    public static Vector3 MoveTowards(Vector3 a, Vector3 b, float maxDelta)
+    {
+        float d = Distance(a, b);
+        return d <= maxDelta ? b : a + (b - a) * (maxDelta / d);
+    }
 
     public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 }
