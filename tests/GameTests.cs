@@ -8,7 +8,6 @@ using static Scenes;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test builds a small scene from the scripts and runs frames as the engine would.
 public class GameTests
 {
     int completions;
@@ -29,7 +28,6 @@ public class GameTests
     [Fact]
     public void MenuUnlocksSavedLevelsAndLoadsTheChosenOne()
     {
-        PlayerPrefs.DeleteAll();
         var menu = Menu();
         Engine.Step(0.1f);
         Assert.Equal(new[] { true, false, false, false, false, false },

@@ -233,7 +233,6 @@ public static class PlayerPrefs
     static Dictionary<string, int> ints = new();
     public static int GetInt(string key) => ints.TryGetValue(key, out int v) ? v : 0;
     public static void SetInt(string key, int value) => ints[key] = value;
-    public static void DeleteAll() => ints.Clear();
 }
 
 public static class Application

@@ -6,7 +6,6 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        // Kept for the host, which builds the scene.
         public static string loadedScene;
         public static void LoadScene(string name) => loadedScene = name;
     }
