@@ -22,6 +22,7 @@ void Start()
         }
 
     	// When several tagged objects are active, the last one found becomes the target.
+    	player = null;
     	GameObject[] taggedPlayer = GameObject.FindGameObjectsWithTag (Tag);
     	for (int i = 0; i<taggedPlayer.Length; i++) {
     		if(taggedPlayer[i].activeInHierarchy)
@@ -30,6 +31,10 @@ void Start()
     		}
     	}
 
+    	if (player == null)
+    	{
+    		return;
+    	}
 
         // At exactly 40 units neither branch runs; closer than that, Shoot is called every frame.
         if (calculatedistance(this.gameObject.transform, player.transform) > 40)

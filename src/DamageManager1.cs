@@ -115,7 +115,7 @@ public class DamageManager1 : MonoBehaviour {
             }
             else if (GetComponent<BikeControl>() != null)
             {
-                GetComponent<EnemyShoot>().Die();
+                GameManager.instance.OnFailAfter(2);
             }
                 
         }

@@ -113,9 +113,12 @@ public class GameTests
     {
         var car = Make("Car").AddComponent<CarWeaponlauncherController>();
         var launcher = (car.fireweapon = Make("Launcher")).AddComponent<WeaponLauncher>();
+        Engine.Step(0.1f);
         var player = Make("Player", 0, 41);
         Engine.Step(0.1f);
         player.transform.position = new Vector3(0, 0, 39);
+        Engine.Step(0.1f);
+        player.SetActive(false);
         Engine.Step(0.1f);
         Assert.Equal(1, launcher.shots);
     }
@@ -170,7 +173,9 @@ public class GameTests
         (health.Effect, health.UseRotationOf, health.CanDestroy) = (effect, DamageManager1.EffectRotations.Self, true);
         var enemy = Target();
         enemy.gameObject.AddComponent<DamageManager1>();
+        Make("Bike").AddComponent<BikeControl>().gameObject.AddComponent<DamageManager1>();
         Engine.Step(0.1f);
+        GameObject.FindWithTag("Bike").SendMessage("ApplyDamage", 100);
 
         car.SendMessage("ApplyDamage", 100);
         wall.SendMessage("ApplyDamage", 100);
