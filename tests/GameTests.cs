@@ -164,7 +164,7 @@ public class GameTests
     [Fact]
     public void DeathEffectReplacesTheObject()
     {
-        GameObject effect = Make("Effect"), failed = FailedPanel(), car = Make("Car"), wall = Make("Wall");
+        GameObject effect = Make("Effect"), failed = FailedPanel(), car = Make("Car"), wall = Make("Wall"), bike = Make("Bike");
         effect.transform.rotation = Quaternion.LookRotation(new Vector3(1, 0, 0));
         Make("Buttons").AddComponent<RCC_MobileButtons>();
         car.AddComponent<RCC_CarControllerV3>();
@@ -173,10 +173,11 @@ public class GameTests
         (health.Effect, health.UseRotationOf, health.CanDestroy) = (effect, DamageManager1.EffectRotations.Self, true);
         var enemy = Target();
         enemy.gameObject.AddComponent<DamageManager1>();
-        Make("Bike").AddComponent<BikeControl>().gameObject.AddComponent<DamageManager1>();
+        bike.AddComponent<BikeControl>();
+        bike.AddComponent<DamageManager1>();
         Engine.Step(0.1f);
-        GameObject.FindWithTag("Bike").SendMessage("ApplyDamage", 100);
 
+        bike.SendMessage("ApplyDamage", 100);
         car.SendMessage("ApplyDamage", 100);
         wall.SendMessage("ApplyDamage", 100);
         enemy.gameObject.SendMessage("ApplyDamage", 100);
