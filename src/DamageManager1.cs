@@ -101,18 +101,6 @@ public class DamageManager1 : MonoBehaviour {
             {
                 GetComponent<EnemyShoot>().Die();
             }
-            else if (GetComponent<EnemyShoot>() != null)
-            {
-                GetComponent<EnemyShoot>().Die();
-            }
-            else if (GetComponent<EnemyShoot>() != null)
-            {
-                GetComponent<EnemyShoot>().Die();
-            }
-            else if (GetComponent<EnemyShoot>() != null)
-            {
-                GetComponent<EnemyShoot>().Die();
-            }
             else if (GetComponent<BikeControl>() != null)
             {
                 GameManager.instance.OnFailAfter(2);
