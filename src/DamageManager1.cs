@@ -59,9 +59,9 @@ public class DamageManager1 : MonoBehaviour {
         // example, hp 30 and HP 100 give a fill of 0.3.
         if (HealthBar)
         {
-            float health = (float)hp;
-            float healthMAx = (float)HP;
-            HealthBar.fillAmount = health / healthMAx;
+            float health = hp;
+            float healthMax = HP;
+            HealthBar.fillAmount = health / healthMax;
         }
     }
 
