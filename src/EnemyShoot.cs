@@ -75,13 +75,11 @@ public class EnemyShoot : MonoBehaviour
 
         anim.SetTrigger("Dead");
 
-        GameObject Dead = null;
+        GameObject ragdoll = Instantiate(DeadAI, this.transform.position, this.transform.rotation);
 
-        Dead = Instantiate(DeadAI, this.transform.position, this.transform.rotation);
+        Rigidbody[] rigidbodies = ragdoll.GetComponentsInChildren<Rigidbody>();
 
-        Rigidbody[] Ribbody = Dead.GetComponentsInChildren<Rigidbody>();
-
-        foreach (Rigidbody r in Ribbody)
+        foreach (Rigidbody r in rigidbodies)
         {           
             // Every ragdoll body is pushed along the player's facing, so the body flies away from
             // the player.
@@ -90,7 +88,7 @@ public class EnemyShoot : MonoBehaviour
 
         Destroy(Gun);
         // The ragdoll is removed three seconds after spawning.
-        Destroy(Dead, 3.0f);
+        Destroy(ragdoll, 3.0f);
 
         ObjectiveHandler.instance.EnemyKilled();
     }
