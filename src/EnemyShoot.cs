@@ -62,7 +62,7 @@ public class EnemyShoot : MonoBehaviour
     {
         if (CurrentWeapon < WeaponLists.Length && WeaponLists[CurrentWeapon] != null)
         {
-            WeaponLists[CurrentWeapon].gameObject.GetComponent<WeaponLauncher>().Shoot();
+            WeaponLists[CurrentWeapon].GetComponent<WeaponLauncher>().Shoot();
         }
     }
 

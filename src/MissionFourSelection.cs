@@ -99,6 +99,6 @@ public class MissionFourSelection : MonoBehaviour {
     //Loading!!!
     public void OnLoading()
     {
-        loading.gameObject.SetActive(true);
+        loading.SetActive(true);
     }
 }

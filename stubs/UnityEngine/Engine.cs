@@ -41,7 +41,6 @@ public class GameObject : Object
     public string tag = "Untagged";
     public bool activeSelf = true;
     public Transform transform;
-    public GameObject gameObject => this;
     public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
     public GameObject(string name = "")
